@@ -41,6 +41,7 @@ public class MainMenuScript : MonoBehaviour {
     private void Update()
     {
         Animations(); 
+        Buttons();
 
         if (balltapped)
         {
