@@ -62,6 +62,7 @@ public class PlayerScript : MonoBehaviour
         // Stores 1 under the scene's name; LovePlaying reads these keys, such as "Level 8", to
         // tell which levels were reached.
         PlayerPrefs.SetInt(SceneManager.GetActiveScene().name, 1);
+        LovePlaying();
 
         if (GameObject.Find("SmokyTran") == null)
         {
