@@ -20,6 +20,7 @@ public class PlatformControl : MonoBehaviour
 
     void Start()
     {
+        gameHallAd();
     }
 
     void OnEnable()
