@@ -4,6 +4,7 @@
  * process with a reader and a writer, so tests drive the same program.
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -50,7 +51,7 @@ public static class Host
         }
         catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
         {
-            Engine.Out.WriteLine("error: " + e.Message);
+            Engine.Out.WriteLine("error: " + (e is IndexOutOfRangeException ? "missing an argument" : e.Message));
         }
     }
 
@@ -85,7 +86,7 @@ public static class Host
                 Engine.Frame();
                 break;
             case "click":
-                string method = words[words.Length - 1];
+                string method = words.Length < 3 ? throw new ArgumentException("click needs NAME METHOD") : words[words.Length - 1];
                 GameObject target = Need(rest.Substring(0, rest.Length - method.Length).Trim());
                 if (!target.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, Type.EmptyTypes) != null))
                 {
@@ -103,7 +104,7 @@ public static class Host
                 Show(Engine.Find(rest, true) ?? throw new ArgumentException("no object " + rest));
                 break;
             case "prefs":
-                foreach (var pref in PlayerPrefs.values)
+                foreach (KeyValuePair<string, int> pref in PlayerPrefs.values)
                 {
                     Engine.Out.WriteLine(pref.Key + ": " + pref.Value);
                 }
