@@ -42,11 +42,9 @@ static class Scenes
         return hand;
     }
 
-    static CircleCollider2D Collider(GameObject go, bool trigger = false)
+    static void Collider(GameObject go, bool trigger = false)
     {
-        CircleCollider2D collider = go.AddComponent<CircleCollider2D>();
-        collider.isTrigger = trigger;
-        return collider;
+        go.AddComponent<CircleCollider2D>().isTrigger = trigger;
     }
 
     /// <summary>Sets a [SerializeField] private field, as the inspector does.</summary>

@@ -118,10 +118,6 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass()
-        {
-        }
-
         public AndroidJavaClass(string className)
         {
         }
