@@ -191,7 +191,7 @@ public class PlayerScript : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.tag == "Goal")
+        if (col.gameObject.tag == "Goal" && comp == false)
         {
             Levelpaar();
             FindObjectOfType<AudioManager>().CompSound.Play();
@@ -287,8 +287,11 @@ public class PlayerScript : MonoBehaviour
     {
         GameObject.FindGameObjectWithTag("Smoky").GetComponentInChildren<Animator>().SetTrigger("SmokeOut");
         Debug.Log(SceneManager.GetActiveScene().name + " Displayed");
-        // Lets the held load complete and replace the current scene.
-        async.allowSceneActivation = true;
+        // Lets the held load complete and replace the current scene; the last level holds none.
+        if (async != null)
+        {
+            async.allowSceneActivation = true;
+        }
     }
 
     public void Levelpaar()

@@ -118,6 +118,7 @@ public class JobTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("LOCK1"));
         Assert.True(Get<SpriteRenderer>("BG").color.r < 0.5f);
         Assert.Equal("Level 1", Scene);
+        Assert.Equal("", Do("touch Circle512X512 Goal"));
         Assert.Contains("scene loaded: Level 2\n", Do("wait 2"));
     }
 

@@ -89,7 +89,9 @@ public class RuleTests : GameTest
     {
         EnterLevel(60);
 
-        Assert.Contains("Load the Next Scene in Build Settings\n", Do("touch Circle512X512 Goal", "wait 4"));
+        string printed = Do("touch Circle512X512 Goal", "wait 4");
+        Assert.Contains("Load the Next Scene in Build Settings\n", printed);
+        Assert.DoesNotContain("Exception", printed);
         Assert.Equal("Level 60", Scene);
         Assert.Equal(0, PlayerPrefs.GetInt("SELECTLEVEL"));
     }
@@ -112,6 +114,8 @@ public class RuleTests : GameTest
         Do("tap RotateObstacle", "tap RotateObstacle", "wait 0.1");
         Assert.Equal(180, Find("RotateObstacle").transform.eulerAngles.z, 3);
         Do("tap RotateObstacle", "wait 0.6", "tap RotateObstacle", "wait 0.1");
+        Assert.Equal(180, Find("RotateObstacle").transform.eulerAngles.z, 3);
+        Do("wait 0.5", "tap RotateObstacle", "wait 0.4", "tap RotateObstacle", "tap RotateObstacle", "wait 0.2", "tap RotateObstacle", "wait 0.1");
         Assert.Equal(180, Find("RotateObstacle").transform.eulerAngles.z, 3);
 
         Assert.True(Find("Spinner").transform.eulerAngles.z > 0);
