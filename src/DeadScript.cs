@@ -27,7 +27,7 @@ public class DeadScript : MonoBehaviour
             Destroy(col.gameObject.transform.parent.gameObject);
 
 
-            Invoke("Instati", 1);
+            Invoke("Respawn", 1);
 
 
           if(deads <= 4)
@@ -54,7 +54,7 @@ public class DeadScript : MonoBehaviour
     }
     
 
-    void Instati()
+    void Respawn()
     {
         Camera.main.transform.position = new Vector3(0, 0, -10);
         Instantiate(PlayerPrefab, startPos, Quaternion.identity);

@@ -19,11 +19,11 @@ public class GravityScript : MonoBehaviour
         if (col.gameObject.tag == "Player")
         {
             GetComponent<CircleCollider2D>().enabled = false;
-            Invoke("truekarega", 1);
+            Invoke("EnableCollider", 1);
         }
 
     }
-    void truekarega()
+    void EnableCollider()
     {
 
         GetComponent<CircleCollider2D>().enabled = true;

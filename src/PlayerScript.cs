@@ -224,7 +224,7 @@ public class PlayerScript : MonoBehaviour
         {
             FindObjectOfType<AudioManager>().ColSound[Random.Range(0, FindObjectOfType<AudioManager>().ColSound.Length)].Play();
             ObsTouched = true;
-            Invoke("ObsTrue", 0.3f);
+            Invoke("ResetObsTouched", 0.3f);
         }
 
 
@@ -232,11 +232,11 @@ public class PlayerScript : MonoBehaviour
         {
             FindObjectOfType<AudioManager>().Spring.Play();
             ObsTouched = true;
-            Invoke("ObsTrue", 1f);
+            Invoke("ResetObsTouched", 1f);
         }
     }
 
-    private void ObsTrue()
+    private void ResetObsTouched()
     {
         ObsTouched = false;
     }
