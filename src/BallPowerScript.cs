@@ -24,7 +24,7 @@ public class BallPowerScript : MonoBehaviour
             FindObjectOfType<AudioManager>().Success.Play();
             myAnim.SetTrigger("SmokeIn");
             FindObjectOfType<PlayerScript>().PowerComp = true;
-            FindObjectOfType<PlayerScript>().Levelpaar();
+            FindObjectOfType<PlayerScript>().CompleteLevel();
         }
         if (col.gameObject.tag == "MainCamera")
         {

@@ -151,7 +151,7 @@ public class ButtonManager : MonoBehaviour
     {
         if (_next)
         {
-            FindObjectOfType<PlayerScript>().Levelpaar();
+            FindObjectOfType<PlayerScript>().CompleteLevel();
             FindObjectOfType<AudioManager>().CompSound.Play();
             FindObjectOfType<AudioManager>().CompSound1.Play();
             FindObjectOfType<AudioManager>().Success.Play();

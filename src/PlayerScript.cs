@@ -38,7 +38,7 @@ public class PlayerScript : MonoBehaviour
     public GameObject GameManager;
 
     /// <summary>
-    /// When true, Levelpaar uses the short 0.8 second delay and skips the falling particles.
+    /// When true, CompleteLevel uses the short 0.8 second delay and skips the falling particles.
     /// </summary>
     public bool PowerComp;
     private bool ObsTouched;
@@ -193,7 +193,7 @@ public class PlayerScript : MonoBehaviour
     {
         if (col.gameObject.tag == "Goal" && comp == false)
         {
-            Levelpaar();
+            CompleteLevel();
             FindObjectOfType<AudioManager>().CompSound.Play();
             FindObjectOfType<AudioManager>().CompSound1.Play();
             FindObjectOfType<AudioManager>().Success.Play();
@@ -294,7 +294,7 @@ public class PlayerScript : MonoBehaviour
         }
     }
 
-    public void Levelpaar()
+    public void CompleteLevel()
     {
         Effects.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>().startColor = myCol[UnityEngine.Random.Range(0, myCol.Length)];
         Instantiate(Effects, EffectPos.transform.position, Quaternion.identity);
@@ -303,14 +303,14 @@ public class PlayerScript : MonoBehaviour
         // Clears the lock key numbered one below the build index; for example, build index 5
         // writes 0 to "LOCK4".
         PlayerPrefs.SetInt("LOCK" + (SceneManager.GetActiveScene().buildIndex - 1), 0);
-        int indexx = SceneManager.GetActiveScene().buildIndex; 
+        int buildIndex = SceneManager.GetActiveScene().buildIndex; 
 
         // Starts the held load only when a next build index exists; with 12 scenes, index 10 loads
         // 11, while index 11, the last, loads nothing.
-        if (indexx + 1 < SceneManager.sceneCountInBuildSettings)
+        if (buildIndex + 1 < SceneManager.sceneCountInBuildSettings)
         {
-            PlayerPrefs.SetInt("SELECTLEVEL", indexx + 1);
-            async = SceneManager.LoadSceneAsync(indexx + 1);
+            PlayerPrefs.SetInt("SELECTLEVEL", buildIndex + 1);
+            async = SceneManager.LoadSceneAsync(buildIndex + 1);
             async.allowSceneActivation = false;
             Debug.Log(SceneManager.GetActiveScene().name + " Loaded in Asynchro");
         }
