@@ -21,7 +21,7 @@ public class ObstacleMove : MonoBehaviour
 
     private bool tapped;
     private float tappedTime;
-    private Vector3 finPos;
+    private Vector3 grabOffset;
 
     // Use this for initialization
     void Start()
@@ -50,10 +50,10 @@ public class ObstacleMove : MonoBehaviour
             Time.timeScale = 0.5f;
             obstacleBG.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0.4f);
 
-            // The +10 on z matches OnMouseDown, so subtracting finPos keeps the grab point under
+            // The +10 on z matches OnMouseDown, so subtracting grabOffset keeps the grab point under
             // the pointer; grabbing 1 unit right of centre keeps the centre 1 unit left of the
             // pointer.
-            transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition)  + new Vector3(0,0,10) - finPos;
+            transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition)  + new Vector3(0,0,10) - grabOffset;
 
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, xMin, xMax), Mathf.Clamp(transform.position.y, yMin, yMax), transform.position.z);
         }
@@ -63,9 +63,7 @@ public class ObstacleMove : MonoBehaviour
     private void OnMouseDown()
     {
         FindObjectOfType<AudioManager>().Tap.Play();
-        Vector3 finalPos = Camera.main.ScreenToWorldPoint(Input.mousePosition)  + new Vector3(0, 0, 10);
-        Vector3 initPos = transform.position;
-        finPos = finalPos - initPos;
+        grabOffset = Camera.main.ScreenToWorldPoint(Input.mousePosition)  + new Vector3(0, 0, 10) - transform.position;
         tapped = true;
 
     }
