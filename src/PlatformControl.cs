@@ -51,8 +51,7 @@ public class PlatformControl : MonoBehaviour
     public AndroidJavaObject GetAndroidObject()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");//获取类
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");//获取对象
-        return jo;
+        return jc.GetStatic<AndroidJavaObject>("currentActivity");//获取对象
     }
 
     public void UnityCallAndroid(params object[] args)
